@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -24,6 +25,36 @@ namespace PathPlanner.Tests
         public void Dispose()
         {
             Game.Dispose();
+        }
+
+        /// <summary>
+        /// Draws the state as the game does, into a 1920x960 target, and reads the frame back.
+        /// </summary>
+        internal Color[] Render(State state)
+        {
+            var device = Game.GraphicsDevice;
+            using (var target = new RenderTarget2D(device, 1920, 960))
+            using (var spriteBatch = new SpriteBatch(device))
+            {
+                device.SetRenderTarget(target);
+                spriteBatch.Begin();
+                state.Draw(new GameTime(), spriteBatch);
+                spriteBatch.End();
+                device.SetRenderTarget(null);
+                var pixels = new Color[1920 * 960];
+                target.GetData(pixels);
+                return pixels;
+            }
+        }
+
+        /// <summary>
+        /// The colour of a flat placeholder texture.
+        /// </summary>
+        internal static Color ColourOf(Texture2D texture)
+        {
+            var pixel = new Color[1];
+            texture.GetData(0, new Rectangle(0, 0, 1, 1), pixel, 0, 1);
+            return pixel[0];
         }
     }
 
@@ -57,6 +88,33 @@ namespace PathPlanner.Tests
             Move(state, x0, y0, true);
             Move(state, x1, y1, true);
             Move(state, x1, y1, false);
+        }
+
+        /// <summary>
+        /// Clicks the centre of the tile at grid cell (x, y).
+        /// </summary>
+        public static void ClickTile(State state, int x, int y)
+        {
+            Click(state, Centre(x), Centre(y));
+        }
+
+        public static void DragTiles(State state, int x0, int y0, int x1, int y1)
+        {
+            Drag(state, Centre(x0), Centre(y0), Centre(x1), Centre(y1));
+        }
+
+        private static int Centre(int cell)
+        {
+            return cell * Tile.TileSize + Tile.TileSize / 2;
+        }
+
+        /// <summary>
+        /// Levels/small.csv: budget 100, A 80, B 60, C 20; S at (1,1), F at (4,1), a mountain at
+        /// (2,2), water at (1,3), a house at (2,3).
+        /// </summary>
+        public static Level SmallLevel(PathPlannerGame game)
+        {
+            return new Level(game, game.GraphicsDevice, "Levels/small.csv", 1);
         }
 
         /// <summary>
