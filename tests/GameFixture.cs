@@ -83,13 +83,6 @@ namespace PathPlanner.Tests
             Move(state, x, y, false);
         }
 
-        public static void Drag(State state, int x0, int y0, int x1, int y1)
-        {
-            Move(state, x0, y0, true);
-            Move(state, x1, y1, true);
-            Move(state, x1, y1, false);
-        }
-
         /// <summary>
         /// Clicks the centre of the tile at grid cell (x, y).
         /// </summary>
@@ -98,9 +91,14 @@ namespace PathPlanner.Tests
             Click(state, Centre(x), Centre(y));
         }
 
+        /// <summary>
+        /// Presses on one tile, moves to another and releases there.
+        /// </summary>
         public static void DragTiles(State state, int x0, int y0, int x1, int y1)
         {
-            Drag(state, Centre(x0), Centre(y0), Centre(x1), Centre(y1));
+            Move(state, Centre(x0), Centre(y0), true);
+            Move(state, Centre(x1), Centre(y1), true);
+            Move(state, Centre(x1), Centre(y1), false);
         }
 
         private static int Centre(int cell)
