@@ -369,7 +369,7 @@ namespace PathPlanner {
                 // follows only neighbours that have a road, so the end counts as reached only if
                 // it has a road and a road chain joins it to the start.
                 List<Tile> visited = new List<Tile>() { start };
-                DFSdemo(start, end, visited);
+                DepthFirstSearch(start, end, visited);
 
                 if (visited.Contains(end)) {
                     isComplete = true;
@@ -381,11 +381,11 @@ namespace PathPlanner {
             /// The search is recursive, so its depth grows with the length of the road chain.
             /// Visited is a List, so each Contains check is linear in the tiles reached so far.
             /// </summary>
-            private static void DFSdemo(Tile start, Tile end, List<Tile> visited) {
+            private static void DepthFirstSearch(Tile start, Tile end, List<Tile> visited) {
                 foreach (Tile neighbor in start.Neighbors) {
                     if (neighbor != null && !visited.Contains(neighbor) && neighbor.HasRoad) {
                         visited.Add(neighbor);
-                        DFSdemo(neighbor, end, visited);
+                        DepthFirstSearch(neighbor, end, visited);
                     }
                 }
             }
