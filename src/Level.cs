@@ -19,7 +19,7 @@ namespace PathPlanner {
         private Tile[,] _tiles;
         private Point _start;
         private Point _end;
-        private int _expense;
+        private int _budgetRemaining;
         private bool _isComplete;
         public int LevelNum;
 
@@ -68,9 +68,9 @@ namespace PathPlanner {
             get { return _end; }
         }
 
-        public int Expense {
-            get { return _expense; }
-            set { _expense = value; }
+        public int BudgetRemaining {
+            get { return _budgetRemaining; }
+            set { _budgetRemaining = value; }
         }
 
         public bool IsComplete {
@@ -129,9 +129,9 @@ namespace PathPlanner {
 
                 string[] scores = line.Split(",");
                 
-                // The first row holds the budget, then the A, B and C thresholds. Expense starts
-                // equal to the budget because it counts money left, not money spent.
-                _expense = int.Parse(scores[0]);
+                // The first row holds the budget, then the A, B and C thresholds. Nothing is built
+                // yet, so the budget remaining starts equal to the budget.
+                _budgetRemaining = int.Parse(scores[0]);
                 Budget = int.Parse(scores[0]);
                 ARankCost = int.Parse(scores[1]);
                 BRankCost = int.Parse(scores[2]);
@@ -265,17 +265,17 @@ namespace PathPlanner {
         }
 
         /// <summary>
-        /// Calculates the current expense based on all objects currently in the level.
+        /// Calculates the current budget remaining based on all objects currently in the level.
         /// </summary>
-        private void CalculateExpense() {
-            // Expense here means money left: each road tile subtracts its cost from the budget.
+        private void CalculateBudgetRemaining() {
+            // Each road tile subtracts its cost from the budget.
             // For example, a budget of 100 with roads on three tiles costing 10 leaves 70. Start
             // and end tiles count too if HasRoad is true on them.
             int totalCost = Budget;
             foreach (Tile tile in _tiles) {
                 if (tile.HasRoad) totalCost -= tile.Cost;
             }
-            _expense = totalCost;
+            _budgetRemaining = totalCost;
         }
 
         /// <summary>
@@ -286,7 +286,7 @@ namespace PathPlanner {
             // A higher remaining budget gives a better rank, so the thresholds are compared with
             // >= from A down. For example, with A 50, B 30 and C 10, a remainder of 30 ranks B and
             // 9 ranks D.
-            int levelScore = _expense;
+            int levelScore = _budgetRemaining;
 
             if (levelScore >= ARankCost) {
                 return "A";
@@ -467,11 +467,11 @@ namespace PathPlanner {
                         _soundTile = level.Content.Load<SoundEffect>("Sounds\\buttonClick");
                         _soundTile.Play();
                         Tile tileHovered = HoveredTile(level);
-                        // HasRoad changes only on buildable tiles, but the expense is recalculated
-                        // either way.
+                        // HasRoad changes only on buildable tiles, but the budget remaining is
+                        // recalculated either way.
                         if (tileHovered != null && tileHovered.IsBuildable)
                             tileHovered.HasRoad = _buildingRoad;
-                        level.CalculateExpense();
+                        level.CalculateBudgetRemaining();
                         _state = States.NotClicked;
                         break;
                     }
@@ -487,7 +487,7 @@ namespace PathPlanner {
                                     if (tile != null) tile.HasRoad = _buildingRoad;
                                 }
                             }
-                            level.CalculateExpense();
+                            level.CalculateBudgetRemaining();
                             _state = States.NotClicked;
                         }
 
@@ -579,7 +579,7 @@ namespace PathPlanner {
                 _retry.Draw(gameTime, spriteBatch);
                 _mainMenu.Draw(gameTime, spriteBatch);
 
-                string scoreTextBox = $"   Budget remaining: {_level._expense}\n" +
+                string scoreTextBox = $"   Budget remaining: {_level._budgetRemaining}\n" +
                                       $"              Rank: {_level.CalculateRank()}";
                 spriteBatch.DrawString(_level.Font, scoreTextBox,
                     new Vector2(800, 330), Color.Black);
@@ -729,7 +729,7 @@ namespace PathPlanner {
                 LevelScore score = new LevelScore()
                 {
                     LevelNum = _level.LevelNum,
-                    Score = _level.Expense,
+                    Score = _level.BudgetRemaining,
                     Rank = _level.CalculateRank()
                 };
                 _level.Game.PlayerScores.AddOrUpdate(score);
@@ -753,7 +753,7 @@ namespace PathPlanner {
                 }
                 // Submitting needs a connected road and a strictly positive remaining budget. A
                 // remainder of exactly 0 cannot be submitted.
-                _submitButton.IsEnabled = _level.IsComplete && _level.Expense > 0;
+                _submitButton.IsEnabled = _level.IsComplete && _level.BudgetRemaining > 0;
             }
 
             /// <summary>
@@ -780,11 +780,11 @@ namespace PathPlanner {
                         new Vector2(500, 340), Color.Black);
                 }
 
-                string expenseText = $"Budget: ${_level.Expense}";
+                string budgetText = $"Budget: ${_level.BudgetRemaining}";
                 string rankText = $"A: ${_level.ARankCost} B: ${_level.BRankCost} C: ${_level.CRankCost}";
 
-                spriteBatch.DrawString(_level.Font, expenseText,
-                    new Vector2(1512, 680), _level.Expense > 0 ? Color.Black : Color.Red);
+                spriteBatch.DrawString(_level.Font, budgetText,
+                    new Vector2(1512, 680), _level.BudgetRemaining > 0 ? Color.Black : Color.Red);
                 spriteBatch.DrawString(_level.Font, rankText,
                     new Vector2(1512, 726), Color.Black);
             }

@@ -27,7 +27,7 @@ namespace PathPlanner.Tests
             var reset = Assert.IsType<Level>(Input.Next(_game));
 
             Assert.Equal(2, reset.LevelNum);
-            Assert.Equal(reset.Budget, reset.Expense);
+            Assert.Equal(reset.Budget, reset.BudgetRemaining);
             Assert.False(reset.GetTileAt(next).HasRoad);
             Input.Click(_level, 1760, 800);
             Assert.IsType<MainMenu>(Input.Next(_game));

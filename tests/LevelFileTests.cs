@@ -35,7 +35,7 @@ namespace PathPlanner.Tests
             var level = Input.SmallLevel(_game);
 
             Assert.Equal(new[] { 100, 100, 80, 60, 20 },
-                new[] { level.Budget, level.Expense, level.ARankCost, level.BRankCost, level.CRankCost });
+                new[] { level.Budget, level.BudgetRemaining, level.ARankCost, level.BRankCost, level.CRankCost });
             Assert.Equal(new Point(1, 1), level.Start);
             Assert.Equal(new Point(4, 1), level.End);
             Assert.IsType<BlankTile>(level.GetTileAt(new Point(3, 4)));

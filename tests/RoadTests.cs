@@ -23,15 +23,15 @@ namespace PathPlanner.Tests
         {
             Input.ClickTile(_level, 2, 1);
             Assert.True(HasRoad(2, 1));
-            Assert.Equal(90, _level.Expense);
+            Assert.Equal(90, _level.BudgetRemaining);
 
             Input.DragTiles(_level, 1, 3, 2, 3);
             Assert.True(HasRoad(1, 3) && HasRoad(2, 3));
-            Assert.Equal(20, _level.Expense);
+            Assert.Equal(20, _level.BudgetRemaining);
 
             Input.ClickTile(_level, 2, 3);
             Assert.False(HasRoad(2, 3));
-            Assert.Equal(70, _level.Expense);
+            Assert.Equal(70, _level.BudgetRemaining);
         }
 
         [Fact]
@@ -42,7 +42,7 @@ namespace PathPlanner.Tests
 
             Assert.False(HasRoad(2, 1) || HasRoad(3, 1));
             Assert.True(HasRoad(1, 1));
-            Assert.Equal(100, _level.Expense);
+            Assert.Equal(100, _level.BudgetRemaining);
         }
 
         [Fact]
@@ -51,7 +51,7 @@ namespace PathPlanner.Tests
             Input.DragTiles(_level, 1, 2, 3, 2);
 
             Assert.False(HasRoad(1, 2) || HasRoad(3, 2));
-            Assert.Equal(100, _level.Expense);
+            Assert.Equal(100, _level.BudgetRemaining);
         }
     }
 }

@@ -29,7 +29,7 @@ namespace PathPlanner.Tests
 
             Input.ClickTile(_level, 3, 1);
             Input.DragTiles(_level, 1, 3, 3, 3);
-            Assert.Equal(0, _level.Expense);
+            Assert.Equal(0, _level.BudgetRemaining);
             Assert.Null(Submit());
 
             Input.ClickTile(_level, 3, 3);
