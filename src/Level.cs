@@ -497,13 +497,13 @@ namespace PathPlanner {
             }
 
             private static bool IsLineIllegal(List<Tile> tiles) {
-                bool returnBool = false;
+                bool isIllegal = false;
                 // This reads the _lineTiles field, not the tiles argument, so both must be the
                 // same list for the result to match the caller's list.
                 foreach (Tile tile in _lineTiles) {
-                    if (tile != null) returnBool |= !(tile.IsBuildable);
+                    if (tile != null) isIllegal |= !(tile.IsBuildable);
                 }
-                return returnBool;
+                return isIllegal;
             }
 
             public static void Draw(Level level, SpriteBatch spriteBatch) {
@@ -632,14 +632,14 @@ namespace PathPlanner {
                 _nextLevel.IsEnabled = _level.LevelNum < 5;
             }
 
-            private void LevelClick(object sender, EventArgs e, int v)
+            private void LevelClick(object sender, EventArgs e, int selectionNumber)
             {
-                if (v == 1)
+                if (selectionNumber == 1)
                 {
                     // The Level constructor ignores the content argument and builds its own
                     // ContentManager from game.Services.
                     _game.ChangeState(new Level(_game, _graphicsDevice, _content, _level.LevelNum + 1));
-                }else if (v == 2)
+                }else if (selectionNumber == 2)
                 {
                     _game.ChangeState(new Level(_game, _graphicsDevice, _content, _level.LevelNum));         
                 }

@@ -65,7 +65,7 @@ namespace PathPlanner
                 Position = new Vector2(200, 500),
                 Text = "Delete Scores",
             };
-            deleteSaveButton.Click += SaveClick;
+            deleteSaveButton.Click += DeleteSaveClick;
 
             var newGameButton = new Button(_buttonTexture, _font) {
                 Position = new Vector2(200, 200),
@@ -81,7 +81,7 @@ namespace PathPlanner
         /// Replaces the in-memory scores with the wiped result and writes it straight away, so the
         /// menu and the save file stay in step.
         /// </summary>
-        private void SaveClick(object sender, EventArgs e)
+        private void DeleteSaveClick(object sender, EventArgs e)
         {
             _game.PlayerScores = ScoreManager.WipeSave();
             ScoreManager.Save(_game.PlayerScores);
