@@ -498,9 +498,7 @@ namespace PathPlanner {
 
             private static bool IsLineIllegal(List<Tile> tiles) {
                 bool isIllegal = false;
-                // This reads the _lineTiles field, not the tiles argument, so both must be the
-                // same list for the result to match the caller's list.
-                foreach (Tile tile in _lineTiles) {
+                foreach (Tile tile in tiles) {
                     if (tile != null) isIllegal |= !(tile.IsBuildable);
                 }
                 return isIllegal;
