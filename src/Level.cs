@@ -309,8 +309,8 @@ namespace PathPlanner {
         /// <returns>The equivalent coordinates on the grid.</returns>
         public Point ViewportToGrid(Point screenCoords) {
             // Converts viewport point to tile point on grid
-            int column = MathHelper.Clamp(screenCoords.X / 32, 0, _graphicsDevice.Viewport.Width / 32 - 1);
-            int row = MathHelper.Clamp(screenCoords.Y / 32, 0, _graphicsDevice.Viewport.Height / 32 - 1);
+            int column = MathHelper.Clamp(screenCoords.X / Tile.TileSize, 0, _graphicsDevice.Viewport.Width / Tile.TileSize - 1);
+            int row = MathHelper.Clamp(screenCoords.Y / Tile.TileSize, 0, _graphicsDevice.Viewport.Height / Tile.TileSize - 1);
             return new Point(column, row);
         }
 
@@ -625,9 +625,8 @@ namespace PathPlanner {
                     _mainMenu.SoundButton.Play();
                 }
 
-                // Next Level is enabled only below level 5, so this is the last level that button
-                // can advance from.
-                _nextLevel.IsEnabled = _level.LevelNum < 5;
+                // Next Level is enabled only below the last level.
+                _nextLevel.IsEnabled = _level.LevelNum < _game.NumLevels;
             }
 
             private void LevelClick(object sender, EventArgs e, int selectionNumber)
