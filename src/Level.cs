@@ -139,7 +139,7 @@ namespace PathPlanner {
 
                 // The second row fixes the width: commas are stripped so each remaining character
                 // is one tile. Every later row must have this same length after stripping.
-                line = reader.ReadLine().Replace(",", "");;
+                line = reader.ReadLine().Replace(",", "");
                 width = line.Length;
 
                 // This loop re-adds the second row as the first map row, so the map starts at the
@@ -271,11 +271,10 @@ namespace PathPlanner {
             // Each road tile subtracts its cost from the budget.
             // For example, a budget of 100 with roads on three tiles costing 10 leaves 70. Start
             // and end tiles count too if HasRoad is true on them.
-            int totalCost = Budget;
+            _budgetRemaining = Budget;
             foreach (Tile tile in _tiles) {
-                if (tile.HasRoad) totalCost -= tile.Cost;
+                if (tile.HasRoad) _budgetRemaining -= tile.Cost;
             }
-            _budgetRemaining = totalCost;
         }
 
         /// <summary>
@@ -286,15 +285,13 @@ namespace PathPlanner {
             // A higher remaining budget gives a better rank, so the thresholds are compared with
             // >= from A down. For example, with A 50, B 30 and C 10, a remainder of 30 ranks B and
             // 9 ranks D.
-            int levelScore = _budgetRemaining;
-
-            if (levelScore >= ARankCost) {
+            if (_budgetRemaining >= ARankCost) {
                 return "A";
             }
-            else if (levelScore >= BRankCost) {
+            else if (_budgetRemaining >= BRankCost) {
                 return "B";
             }
-            else if (levelScore >= CRankCost) {
+            else if (_budgetRemaining >= CRankCost) {
                 return "C";
             }
             else {
@@ -360,7 +357,6 @@ namespace PathPlanner {
             /// <param name="level">The level to check.</param>
             /// <returns>True if the road system is solved, false otherwise.</returns>
             public static bool IsComplete(Level level) {
-                bool isComplete = false;
                 Tile start = level.GetTileAt(level.Start);
                 Tile end = level.GetTileAt(level.End);
 
@@ -371,10 +367,7 @@ namespace PathPlanner {
                 List<Tile> visited = new List<Tile>() { start };
                 DepthFirstSearch(start, end, visited);
 
-                if (visited.Contains(end)) {
-                    isComplete = true;
-                }
-                return isComplete;
+                return visited.Contains(end);
             }
 
             /// <summary>
