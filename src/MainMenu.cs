@@ -107,10 +107,9 @@ namespace PathPlanner
                 var resultIndex = _game.PlayerScores.LevelScores.FindIndex(i => i.LevelNum == 1);
                 while (resultIndex != -1)
                 {
-                    lastCompletedLevel = resultIndex;
-                    // The post-increment compares LevelNum against the old value and then bumps
-                    // it, so the next search uses the index plus one.
-                    resultIndex = _game.PlayerScores.LevelScores.FindIndex(i => i.LevelNum == lastCompletedLevel++);
+                    lastCompletedLevel = _game.PlayerScores.LevelScores[resultIndex].LevelNum;
+                    // The next search looks for the level after the one just found.
+                    resultIndex = _game.PlayerScores.LevelScores.FindIndex(i => i.LevelNum == lastCompletedLevel + 1);
                 }
                 var nextLevel = ++lastCompletedLevel;
                 // Past the final level the player is sent back to the last level rather than to a

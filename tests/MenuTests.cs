@@ -44,6 +44,7 @@ namespace PathPlanner.Tests
         [Theory]
         [InlineData(1)]
         [InlineData(3, 1, 2)]
+        [InlineData(3, 2, 1)]
         [InlineData(5, 1, 2, 3, 4, 5)]
         public void ContinueOpensTheLevelAfterTheLastScored(int expected, params int[] scored)
         {
