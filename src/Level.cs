@@ -408,6 +408,7 @@ namespace PathPlanner {
             private static States _state;
             private static List<Tile> _lineTiles;
             private static SoundEffect _soundTile;
+            private static Texture2D _pixel;
 
             static MouseFSM() {
                 _buildingRoad = false;
@@ -536,9 +537,11 @@ namespace PathPlanner {
                 int width = (int)level._font.MeasureString(text).X + 2;
                 int height = (int)level._font.MeasureString(text).Y + 2;
                 Rectangle rectangle = new Rectangle(_mousePosition.X + 18, _mousePosition.Y, width, height);
-                Texture2D pixel = new Texture2D(level.Game.GraphicsDevice, 1, 1);
-                pixel.SetData(new Color[] { Color.White });
-                spriteBatch.Draw(pixel, rectangle, Color.White);
+                if (_pixel == null) {
+                    _pixel = new Texture2D(level.Game.GraphicsDevice, 1, 1);
+                    _pixel.SetData(new Color[] { Color.White });
+                }
+                spriteBatch.Draw(_pixel, rectangle, Color.White);
                 spriteBatch.DrawString(level._font, text,
                     new Vector2(_mousePosition.X + 20, _mousePosition.Y), Color.Black);
             }
